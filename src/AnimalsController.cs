@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using PrismInfrastructure;
 
 namespace AnimalsModule

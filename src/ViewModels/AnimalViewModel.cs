@@ -1,7 +1,9 @@
 using PrismInfrastructure.Services;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.PubSubEvents;
-using Microsoft.Practices.Unity;
+using Unity;
+using PrismInfrastructure.HeadersService;
+using PrismInfrastructure.ModelServicesModule.DialogService;
 using ModelServicesModuleProject;
 using VELRATOR.IOModuleProject;
 using System;
@@ -39,6 +41,28 @@ namespace AnimalsModule.ViewModels
             set { title = value; }
         }
         #endregion Properties
+
+
+        #region CTOR
+        /// <summary>
+        /// The parameters follow the InjectionConstructor registered in AnimalsModule.Initialize.
+        /// </summary>
+        public AnimalViewModel(IUnityContainer container, IEventAggregator eventAggregator, ILoggerFacade logger,
+            IDictionariesService dictionariesService, IAnimalGenericSelectionService selectionService,
+            IAnimalMultiSelectionService multiSelectionService, IAnimalModelService animalModel,
+            ISampleModelService sampleModel, ITestModelService testModel,
+            IAnimalFilterService animalFilter, ISampleFilterService sampleFilter, ITestFilterService testFilter,
+            IErrorHandlerService errors,
+            ISharedScaffoldingService sharedScaffoldingService, ISharedReportingService sharedReportingService,
+            IPathService pathService,
+            IHeaderService headerService, IRefreshService refreshService,
+            INewDialogsService newDialogs, IEditDialogsService editDialogs, ILabDeleteDialogsService labDeleteDialogs)
+            : base(eventAggregator, dictionariesService, sharedScaffoldingService, refreshService,
+                  animalModel, sampleModel, testModel, selectionService)
+        {
+            eventAggregator.GetEvent<RefreshAnimalDataGrid>().Subscribe(OnRefreshAnimalDataGrid);
+        }
+        #endregion CTOR
 
 
         /// <summary>
