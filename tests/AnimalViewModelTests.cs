@@ -15,11 +15,12 @@ namespace AnimalsModule.Tests
 {
     public class AnimalViewModelTests
     {
-        #region Shell's services
+        #region Setup
         private class ShellServices : IDictionariesService, ISharedScaffoldingService, IRefreshService
         {
             public readonly List<string> Calls = new List<string>();
             public AnimalViewModel ViewModel;
+            public ICollectionView[] Views;
 
             public Task LoadDictionaries()
             {
@@ -39,8 +40,6 @@ namespace AnimalsModule.Tests
                 Views = new[] { animalView, sampleView, testView };
                 return Task.CompletedTask;
             }
-
-            public ICollectionView[] Views;
         }
 
         private readonly EventAggregator eventAggregator = new EventAggregator();
@@ -56,7 +55,7 @@ namespace AnimalsModule.Tests
                 Mock.Of<ITestModelService>(m => m.View == views[2]),
                 null, null, null, null, shell, null, null, null, shell, null, null, null);
         }
-        #endregion Shell's services
+        #endregion Setup
 
         [Fact]
         public void LoadingLoadsTheDictionariesOnceAndRefreshesEachTime()
