@@ -80,6 +80,8 @@ namespace AnimalsModule.View
                 // The value is forwarded only when the DataContext implements IActiveAware.
                 if (DataContext is IActiveAware iActive)
                     iActive.IsActive = value;
+
+                IsActiveChanged(this, EventArgs.Empty);
             }
         }
 

@@ -9,6 +9,7 @@ using VELRATOR.IOModuleProject;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 using DatabaseModelCF.AnimalModel;
 using PrismInfrastructure.SharedServicesModuleProject.Tools;
@@ -30,6 +31,8 @@ namespace AnimalsModule.ViewModels
         private string title;
 
         private bool _IsActive;
+
+        private int busyCalls;
 
         #endregion Fields
 
@@ -67,20 +70,24 @@ namespace AnimalsModule.ViewModels
 
         /// <summary>
         /// The flag is static, so dictionaries load once for all instances. It is set only after
-        /// the load completes.
+        /// the load completes. A call that comes while the load runs awaits that same load.
         /// </summary>
         private static bool dictionariesLoaded = false;
+        private static Task dictionariesLoading;
         /// <summary>
-        /// This is async void, so callers cannot await it. IsBusy stays true from start to end of
-        /// the load and refresh.
+        /// This is async void, so callers cannot await it. IsBusy stays true until the last of the
+        /// overlapping loads and refreshes ends.
         /// </summary>
         protected override async void OnWindowLoadedAction()
         {
+            busyCalls++;
             IsBusy = true;
 
             if (!dictionariesLoaded)
             {
-                await sharedScaffoldingService.UIThread3(async () => { await dictionariesService.LoadDictionaries(); });
+                if (dictionariesLoading == null || dictionariesLoading.IsFaulted || dictionariesLoading.IsCanceled)
+                    dictionariesLoading = sharedScaffoldingService.UIThread3(async () => { await dictionariesService.LoadDictionaries(); });
+                await dictionariesLoading;
 
                 dictionariesLoaded = true;
             }
@@ -88,7 +95,7 @@ namespace AnimalsModule.ViewModels
             // The views are refreshed on every call, after the dictionaries on the first call.
             await refreshService.RefreshView(animalView, sampleView, testView);
 
-            IsBusy = false;
+            IsBusy = --busyCalls > 0;
         }
 
         /// <summary>
