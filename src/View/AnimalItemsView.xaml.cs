@@ -36,7 +36,7 @@ namespace AnimalsModule.View
 
             // WPF can raise Loaded more than once, and each time the view model reloads and
             // refreshes.
-            this.Loaded += new RoutedEventHandler(MainWindow_Loaded);
+            this.Loaded += new RoutedEventHandler(AnimalItemsView_Loaded);
 
             // Need the viewmodel later 
             this.viewModel = viewModel;
@@ -58,7 +58,7 @@ namespace AnimalsModule.View
         #endregion Public Methods
 
         #region Handlers
-        void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        void AnimalItemsView_Loaded(object sender, RoutedEventArgs e)
         {
           viewModel.LoadedCommand.Execute();
         }
