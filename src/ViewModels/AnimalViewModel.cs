@@ -27,9 +27,9 @@ namespace AnimalsModule.ViewModels
 
 
         #region Fields
-        // Needed by IActiveAware
         private string title;
 
+        // Needed by IActiveAware
         private bool _IsActive;
 
         private int busyCalls;
@@ -170,10 +170,10 @@ namespace AnimalsModule.ViewModels
         public event EventHandler IsActiveChanged = delegate { };
         #endregion
 
-        #region Explicit InterFace Implementations
+        #region Explicit Interface Implementations
         IAnimalModelService IAnimalViewModel.AnimalModel => AnimalModel;
 
         ISelectionService IAnimalViewModel.SelectionService => SelectionService;
-        #endregion Explicit InterFace Implementations
+        #endregion Explicit Interface Implementations
     }
 }
